@@ -29,9 +29,9 @@ public class Runner
             case "wait" when w.Length == 2 && int.TryParse(w[1], out int n) && n > 0:
                 Frames(n);
                 break;
-            case "click" when w.Length == 2 && Button(w[1]) != null:
+            case "click" when w.Length == 2 && Button(w[1]) is Action click:
                 if (!Level.Inventory.activeSelf) return "the inventory is hidden: Tab opens it";
-                Button(w[1])();
+                click();
                 Frames(1);
                 break;
             default:
