@@ -70,16 +70,16 @@ namespace UnityEngine
                 Vector3 p = b.transform.position;
                 b.transform.position = new Vector3(p.x + v.x * dt, p.y + v.y * dt, p.z);
             }
-            foreach (Rigidbody2D a in bodies)
-                foreach (Rigidbody2D b in bodies)
+            List<(Rigidbody2D body, Collider2D solid)> solids = bodies
+                .Select(b => (b, b.gameObject.components.OfType<Collider2D>().FirstOrDefault(c => c.live && !c.isTrigger)))
+                .Where(p => !(p.Item2 is null)).ToList();
+            foreach ((Rigidbody2D a, Collider2D ca) in solids)
+                foreach ((Rigidbody2D b, Collider2D cb) in solids)
                 {
-                    Collider2D ca = Solid(a), cb = Solid(b);
-                    if (ReferenceEquals(a, b) || ca is null || cb is null || !ca.Touches(cb)) continue;
+                    if (ReferenceEquals(a, b) || !ca.Touches(cb)) continue;
                     if (a.velocity.x * (cb.centre.x - ca.centre.x) + a.velocity.y * (cb.centre.y - ca.centre.y) > 0) b.velocity = a.velocity;
                 }
         }
-
-        static Collider2D Solid(Rigidbody2D b) => b.gameObject.components.OfType<Collider2D>().FirstOrDefault(c => c.live && !c.isTrigger);
 
         // Enter, Stay and Exit to the scripts of both objects, for enabled colliders of active objects that overlap,
         // where one is a trigger and one has a body; a collider that is disabled or hidden has left.
@@ -94,15 +94,24 @@ namespace UnityEngine
                     if ((a.isTrigger || b.isTrigger) && !(a.body is null && b.body is null)
                         && !ReferenceEquals(a.gameObject, b.gameObject) && a.Touches(b)) now.Add((a, b));
                 }
-            foreach ((Collider2D a, Collider2D b) in contacts.Where(p => !now.Contains(p)).ToList()) Tell("OnTriggerExit2D", a, b);
-            foreach ((Collider2D a, Collider2D b) in now) Tell(contacts.Contains((a, b)) ? "OnTriggerStay2D" : "OnTriggerEnter2D", a, b);
+            foreach ((Collider2D a, Collider2D b) in contacts.Where(p => !now.Contains(p)).ToList())
+            {
+                Tell("OnTriggerExit2D", a, b);
+                Tell("OnTriggerExit2D", b, a);
+            }
+            foreach ((Collider2D a, Collider2D b) in now)
+            {
+                string message = contacts.Contains((a, b)) ? "OnTriggerStay2D" : "OnTriggerEnter2D";
+                Tell(message, a, b);
+                Tell(message, b, a);
+            }
             contacts = now;
         }
 
-        static void Tell(string message, Collider2D a, Collider2D b)
+        // The message goes to the scripts of one collider's object, about the other collider.
+        static void Tell(string message, Collider2D to, Collider2D other)
         {
-            foreach (MonoBehaviour s in a.gameObject.components.OfType<MonoBehaviour>().Where(s => !s.destroyed).ToList()) Send(s, message, b);
-            foreach (MonoBehaviour s in b.gameObject.components.OfType<MonoBehaviour>().Where(s => !s.destroyed).ToList()) Send(s, message, a);
+            foreach (MonoBehaviour s in to.gameObject.components.OfType<MonoBehaviour>().Where(s => !s.destroyed).ToList()) Send(s, message, other);
         }
 
         static void Remove(Object o)
