@@ -4,6 +4,7 @@ using UnityEngine;
 public class NewBehaviourScript : MonoBehaviour
 {
     public GameObject reshetk;
+    private int inside;
     // Start is called before the first frame update
    private void Start()
     {
@@ -19,10 +20,15 @@ public class NewBehaviourScript : MonoBehaviour
    private void OnTriggerEnter2D(Collider2D col)
     {
         // Any collider entering turns it on, whatever its tag.
+        inside++;
         reshetk.SetActive(true);
     }
     private void OnTriggerExit2D(Collider2D collision)
     {
-        reshetk.SetActive(false);
+        inside--;
+        if (inside == 0)
+        {
+            reshetk.SetActive(false);
+        }
     }
 }

@@ -30,6 +30,10 @@ public class бочка : MonoBehaviour
         if (collision.tag == "Player")
         {
             interfece.show_use_interf(gameObject.transform.position.x, gameObject.transform.position.y, "");
+            if (menu.artefakt_blizn != null && menu.artefakt_blizn.obeks == gameObject)
+            {
+                menu.artefakt_blizn = null;
+            }
         }
     }
 }

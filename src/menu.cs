@@ -24,7 +24,7 @@ public class menu : MonoBehaviour
     /// </summary>
     private bool take = true;
     /// <summary>
-    /// Item the hero is standing next to, written by pickup triggers and cleared once used.
+    /// Item the hero is standing next to, written by pickup triggers and cleared once used or left.
     /// </summary>
     public static item artefakt_blizn;
     // Start is called before the first frame update
@@ -141,14 +141,13 @@ public class menu : MonoBehaviour
                 {
                     rukzak[i] = artefakt_blizn;
 
-                    // When every slot from start is full, the item is still hidden below and lost
-                    // from the slot list.
+                    // Picked objects are moved off-scene to (-100,-100) instead of being destroyed;
+                    // when every slot from start is full, the item stays where it is.
+                    artefakt_blizn.obeks.transform.position = new Vector3(-100, -100, 1);
+                    artefakt_blizn = null;
                     break;
                 }
             }
-            // Picked objects are moved off-scene to (-100,-100) instead of being destroyed.
-            artefakt_blizn.obeks.transform.position = new Vector3(-100, -100, 1);
-            artefakt_blizn = null;
         }
 
     }

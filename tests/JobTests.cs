@@ -81,11 +81,28 @@ public class JobTests
     [Fact]
     public void E_takes_an_item_into_the_first_free_slot_from_9_and_moves_it_off_scene()
     {
+        Play("hold S 50\nhold W 50\npress E");
+        Assert.Equal(-5f, l.Key.transform.position.y);
         Play("hold D 20\npress E\npress Tab");
         Assert.Equal(-100f, l.Bread.transform.position.x);
         Assert.All(l.Icons, i => Assert.Same(l.Cler, i.sprite));
         Play("click page");
         Assert.Equal("Bread", l.Icons[0].sprite.name);
+    }
+
+    [Fact]
+    public void E_leaves_an_item_where_it_stands_while_slots_9_to_16_are_full()
+    {
+        for (int i = 0; i < 8; i++)
+        {
+            menu.artefakt_blizn = new item { obeks = new GameObject("stone") { tag = "USE" } };
+            l.Menu.use_art();
+        }
+        Play("hold D 20\npress E");
+        Assert.Equal(2f, l.Bread.transform.position.x);
+        l.Menu.delit_art(15);
+        Play("press E");
+        Assert.True(l.Menu.chek_nalicie("хлеб"));
     }
 
     [Fact]
