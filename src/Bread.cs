@@ -14,10 +14,7 @@ public class Bread : MonoBehaviour
     {
         // Clears the hint text when any collider leaves.
         interfece.show_use_interf(gameObject.transform.position.x, gameObject.transform.position.y, "");
-        if (menu.artefakt_blizn != null && menu.artefakt_blizn.obeks == gameObject)
-        {
-            menu.artefakt_blizn = null;
-        }
+        menu.leave_art(gameObject);
 
     }
 }

@@ -14,10 +14,7 @@ public class факел : MonoBehaviour
     {
         // Any collider leaving clears the hint, even when it is not the hero.
         interfece.show_use_interf(gameObject.transform.position.x, gameObject.transform.position.y, "");
-        if (menu.artefakt_blizn != null && menu.artefakt_blizn.obeks == gameObject)
-        {
-            menu.artefakt_blizn = null;
-        }
+        menu.leave_art(gameObject);
 
     }
 }

@@ -30,10 +30,7 @@ public class бочка : MonoBehaviour
         if (collision.tag == "Player")
         {
             interfece.show_use_interf(gameObject.transform.position.x, gameObject.transform.position.y, "");
-            if (menu.artefakt_blizn != null && menu.artefakt_blizn.obeks == gameObject)
-            {
-                menu.artefakt_blizn = null;
-            }
+            menu.leave_art(gameObject);
         }
     }
 }

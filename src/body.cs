@@ -21,10 +21,7 @@ public class body : MonoBehaviour
     {
         // Clearing the text leaves the hint panel at this position, just empty.
         interfece.show_use_interf(gameObject.transform.position.x, gameObject.transform.position.y, "");
-        if (menu.artefakt_blizn != null && menu.artefakt_blizn.obeks == gameObject)
-        {
-            menu.artefakt_blizn = null;
-        }
+        menu.leave_art(gameObject);
 
     }
  }

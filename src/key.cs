@@ -21,10 +21,7 @@ public class key : MonoBehaviour
     private void OnTriggerExit2D(Collider2D collision)
     {
         interfece.show_use_interf(gameObject.transform.position.x, gameObject.transform.position.y, "");
-        if (menu.artefakt_blizn != null && menu.artefakt_blizn.obeks == gameObject)
-        {
-            menu.artefakt_blizn = null;
-        }
+        menu.leave_art(gameObject);
 
     }
 }

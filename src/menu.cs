@@ -204,6 +204,17 @@ public class menu : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Called by a pickup trigger when it is left: forgets the item if it is still the nearby one.
+    /// </summary>
+    public static void leave_art(GameObject obeks)
+    {
+        if (artefakt_blizn != null && artefakt_blizn.obeks == obeks)
+        {
+            artefakt_blizn = null;
+        }
+    }
+
     public void delit_art(int art)
     {
         rukzak[art] = null;
