@@ -22,8 +22,8 @@ public class hero : MonoBehaviour
     public menu klass_inwentar;
     public static bool mouse; // мышка или нет
     private float Speed = 15f;
-    private Rigidbody2D f;
-    private Animator my;
+    private Rigidbody2D rigid_body;
+    private Animator animator;
     private bool menu_widno;
     /// <summary>
     /// Chooses the throw direction; 1 (up) is the default in the throw code.
@@ -38,8 +38,8 @@ public class hero : MonoBehaviour
     void Start()
     {
         menu_widno = menu.gameObject.activeSelf;
-        my = gameObject.GetComponent<Animator>();
-        f = gameObject.GetComponent<Rigidbody2D>();
+        animator = gameObject.GetComponent<Animator>();
+        rigid_body = gameObject.GetComponent<Rigidbody2D>();
     }
 
     // Update is called once per frame
@@ -60,10 +60,10 @@ public class hero : MonoBehaviour
             // выбор видимости
             if (mouse)
             {
-                my.SetBool("MOUSE", true);
+                animator.SetBool("MOUSE", true);
             }else
             {
-                my.SetBool("MOUSE", false);
+                animator.SetBool("MOUSE", false);
             }
             if (Input.GetKeyDown(KeyCode.Alpha0))
             {
@@ -98,8 +98,8 @@ public class hero : MonoBehaviour
                 // Triggers are skipped so pickup zones do not stop the throw.
                 filter.useTriggers = false;
 
-                List<RaycastHit2D> l = new List<RaycastHit2D>();
-                CapsuleCollider2D i = gameObject.GetComponent<CapsuleCollider2D>();
+                List<RaycastHit2D> hits = new List<RaycastHit2D>();
+                CapsuleCollider2D capsule = gameObject.GetComponent<CapsuleCollider2D>();
                 Vector2 trace_dir = Vector2.up;
 
                 int trace_x = 0;
@@ -128,23 +128,23 @@ public class hero : MonoBehaviour
                     trace_y = 0;
                 }
                 // Casts the hero's capsule shape rather than a thin ray.
-                i.Raycast(trace_dir, filter, l, dist);
+                capsule.Raycast(trace_dir, filter, hits, dist);
 
-                for (int ia = 0; ia < l.Count; ia++)
+                for (int i = 0; i < hits.Count; i++)
                 {
                     // Hits on objects named "преграда" are ignored; the index steps back after
                     // each removal so no entry is skipped.
-                    if (("преграда" == l[ia].collider.name))
+                    if ("преграда" == hits[i].collider.name)
                     {
-                        l.RemoveAt(ia);
-                        ia--;
+                        hits.RemoveAt(i);
+                        i--;
                     }
                 }
 
-                if (l.Count != 0)
+                if (hits.Count != 0)
                 {
-                    RaycastHit2D closestHit = l[0];
-                    foreach (RaycastHit2D hit in l)
+                    RaycastHit2D closestHit = hits[0];
+                    foreach (RaycastHit2D hit in hits)
                     {
                         if (hit.distance < closestHit.distance)
 
@@ -174,35 +174,35 @@ public class hero : MonoBehaviour
             {
 
                 naprawlen = 3;
-                my.SetBool("GOBOT", true);
-                my.SetBool("GOTOP", false);
+                animator.SetBool("GOBOT", true);
+                animator.SetBool("GOTOP", false);
 
 
                 // Facing right mirrors the sprite by a 180 degree Y rotation.
                 gameObject.transform.rotation = Quaternion.Euler(new Vector3(gameObject.transform.rotation.x, -180, gameObject.transform.rotation.z));
 
-                key w = gameObject.GetComponentInChildren<key>();
-                if (null != w)
+                key dragged_key = gameObject.GetComponentInChildren<key>();
+                if (null != dragged_key)
                 {
                     // Keeps a dragged key at z -1 so it draws in front after the flip.
-                    w.gameObject.transform.position = new Vector3(w.gameObject.transform.position.x, w.gameObject.transform.position.y, -1);
+                    dragged_key.gameObject.transform.position = new Vector3(dragged_key.gameObject.transform.position.x, dragged_key.gameObject.transform.position.y, -1);
                 }
 
                 if (Input.GetKey(KeyCode.S) || Input.GetKey(KeyCode.W))
                 {
-                    f.constraints = RigidbodyConstraints2D.FreezeRotation;
+                    rigid_body.constraints = RigidbodyConstraints2D.FreezeRotation;
                 }
                 else
                 {
                     // Moving only sideways freezes Y so the hero keeps a straight line; a diagonal
                     // key lifts the freeze.
-                    f.constraints = RigidbodyConstraints2D.FreezeRotation | RigidbodyConstraints2D.FreezePositionY;
+                    rigid_body.constraints = RigidbodyConstraints2D.FreezeRotation | RigidbodyConstraints2D.FreezePositionY;
                 }
-                f.AddForce(new Vector2(Speed, 0));
+                rigid_body.AddForce(new Vector2(Speed, 0));
             }
             if (Input.GetKeyUp(KeyCode.D))
             {
-                my.SetBool("GOBOT", false);
+                animator.SetBool("GOBOT", false);
             }
 
 
@@ -210,84 +210,84 @@ public class hero : MonoBehaviour
             {
 
                 naprawlen = 2;
-                my.SetBool("GOBOT", true);
-                my.SetBool("GOTOP", false);
+                animator.SetBool("GOBOT", true);
+                animator.SetBool("GOTOP", false);
 
 
                 gameObject.transform.rotation = Quaternion.Euler(new Vector3(gameObject.transform.rotation.x, 0, gameObject.transform.rotation.z));
 
-                key w = gameObject.GetComponentInChildren<key>();
-                if (null != w)
+                key dragged_key = gameObject.GetComponentInChildren<key>();
+                if (null != dragged_key)
                 {
-                    w.gameObject.transform.position = new Vector3(w.gameObject.transform.position.x, w.gameObject.transform.position.y, -1);
+                    dragged_key.gameObject.transform.position = new Vector3(dragged_key.gameObject.transform.position.x, dragged_key.gameObject.transform.position.y, -1);
                 }
 
                 if (Input.GetKey(KeyCode.S) || Input.GetKey(KeyCode.W))
                 {
-                    f.constraints = RigidbodyConstraints2D.FreezeRotation;
+                    rigid_body.constraints = RigidbodyConstraints2D.FreezeRotation;
                 }
                 else
                 {
-                    f.constraints = RigidbodyConstraints2D.FreezeRotation | RigidbodyConstraints2D.FreezePositionY;
+                    rigid_body.constraints = RigidbodyConstraints2D.FreezeRotation | RigidbodyConstraints2D.FreezePositionY;
                 }
 
-                f.AddForce(new Vector2(-Speed, 0));
+                rigid_body.AddForce(new Vector2(-Speed, 0));
             }
             if (Input.GetKeyUp(KeyCode.A))
             {
-                my.SetBool("GOBOT", false);
+                animator.SetBool("GOBOT", false);
             }
 
 
             if (Input.GetKey(KeyCode.W))
             {
                 naprawlen = 1;
-                my.SetBool("GOTOP", true);
-                my.SetBool("GOBOT", false);
+                animator.SetBool("GOTOP", true);
+                animator.SetBool("GOBOT", false);
 
 
                 if (Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.D))
                 {
-                    f.constraints = RigidbodyConstraints2D.FreezeRotation;
+                    rigid_body.constraints = RigidbodyConstraints2D.FreezeRotation;
                 }
                 else
                 {
                     // Moving only vertically freezes X in the same way.
-                    f.constraints = RigidbodyConstraints2D.FreezeRotation | RigidbodyConstraints2D.FreezePositionX;
+                    rigid_body.constraints = RigidbodyConstraints2D.FreezeRotation | RigidbodyConstraints2D.FreezePositionX;
                 }
 
-                f.AddForce(new Vector2(0, Speed));
+                rigid_body.AddForce(new Vector2(0, Speed));
             }
             if (Input.GetKeyUp(KeyCode.W))
             {
-                my.SetBool("GOTOP", false);
+                animator.SetBool("GOTOP", false);
             }
 
             if (Input.GetKey(KeyCode.S))
             {
                 naprawlen = 0;
-                my.SetBool("GOTOP", false);
-                my.SetBool("GOBOT", true);
+                animator.SetBool("GOTOP", false);
+                animator.SetBool("GOBOT", true);
 
 
                 if (Input.GetKey(KeyCode.D) || Input.GetKey(KeyCode.A))
                 {
-                    f.constraints = RigidbodyConstraints2D.FreezeRotation;
+                    rigid_body.constraints = RigidbodyConstraints2D.FreezeRotation;
                 }
                 else
                 {
-                    f.constraints = RigidbodyConstraints2D.FreezeRotation | RigidbodyConstraints2D.FreezePositionX;
+                    rigid_body.constraints = RigidbodyConstraints2D.FreezeRotation | RigidbodyConstraints2D.FreezePositionX;
                 }
-                f.AddForce(new Vector2(0, -Speed));
+                rigid_body.AddForce(new Vector2(0, -Speed));
             }
             if (Input.GetKeyUp(KeyCode.S))
             {
-                my.SetBool("GOBOT", false);
+                animator.SetBool("GOBOT", false);
             }
         }
         // Halving velocity every frame acts as heavy damping, so the hero stops soon after keys
         // are released.
-        f.velocity = new Vector2(f.velocity.x / 2, f.velocity.y / 2);
+        rigid_body.velocity = new Vector2(rigid_body.velocity.x / 2, rigid_body.velocity.y / 2);
     }
 
 }
