@@ -7,12 +7,12 @@ public class interfece : MonoBehaviour
     /// Static copies let other scripts call show_use_interf without a reference; Start must run
     /// first.
     /// </summary>
-    private static Text our;
+    private static Text hint;
     private static GameObject inter;
     // Start is called before the first frame update
     void Start()
     {
-        our = hintText; 
+        hint = hintText; 
         inter = gameObject;
     }
 
@@ -23,7 +23,7 @@ public class interfece : MonoBehaviour
     }
     public static void show_use_interf(float x, float y,string text)
     {
-        our.text = text;
+        hint.text = text;
         // z -4 keeps the hint in front of the scene.
         inter.transform.position = new Vector3(x, y, -4);
     }

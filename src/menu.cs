@@ -94,13 +94,13 @@ public class menu : MonoBehaviour
             titleText.text = "ЗАКЛИНАНИЯ";
         }
     }
-    public bool chek_nalicie(string ink)
+    public bool chek_nalicie(string item_name)
     {
         for (int i = 0; i < rukzak.Length; i++)
         {
             if (rukzak[i] != null)
             {
-                if (rukzak[i].name == ink)
+                if (rukzak[i].name == item_name)
                 {
                     return true;
                 }
@@ -162,17 +162,17 @@ public class menu : MonoBehaviour
         }
         else
         {
-            key f = heroi.GetComponentInChildren<key>();
-            if (null != f)
+            key dragged_key = heroi.GetComponentInChildren<key>();
+            if (null != dragged_key)
             {
-                f.gameObject.GetComponent<CircleCollider2D>().enabled = true;
+                dragged_key.gameObject.GetComponent<CircleCollider2D>().enabled = true;
                 // DetachChildren releases every child of the hero, not only the one found.
                 heroi.transform.DetachChildren();
             }
-                бочка w = heroi.GetComponentInChildren<бочка>();
-            if (null != w)
+                бочка dragged_barrel = heroi.GetComponentInChildren<бочка>();
+            if (null != dragged_barrel)
             {
-                w.gameObject.GetComponent<CircleCollider2D>().enabled = true;
+                dragged_barrel.gameObject.GetComponent<CircleCollider2D>().enabled = true;
                     heroi.transform.DetachChildren();
             }
         }

@@ -8,7 +8,7 @@ public class mouse_II : MonoBehaviour
     private float y;
     private float time;
     private bool idti_po_kw;
-    private float time2;
+    private float wait_time;
     // Start is called before the first frame update
     void Start()
     {
@@ -31,10 +31,10 @@ public class mouse_II : MonoBehaviour
                 {
                     // Adds the 0.2 s tick time, so it waits about 5 s at a lure point before
                     // wandering again.
-                    time2 += time;
-                    if (time2 > 5)
+                    wait_time += time;
+                    if (wait_time > 5)
                     {
-                        time2 = 0;
+                        wait_time = 0;
                         idti_po_kw = false;
                     }
                 }
