@@ -127,7 +127,7 @@ public class hero : MonoBehaviour
 
                     trace_y = 0;
                 }
-                // Casts the hero's capsule shape rather than a thin ray.
+                // Casts a ray from the hero's capsule; the hero itself is never hit.
                 capsule.Raycast(trace_dir, filter, hits, dist);
 
                 for (int i = 0; i < hits.Count; i++)

@@ -114,7 +114,7 @@ public class menu : MonoBehaviour
         if ((aktiwnie_slot != -1) && (rukzak[aktiwnie_slot] != null))
         {
             // Dropping puts the object back at the hero's position.
-            rukzak[aktiwnie_slot].obeks.transform.position = new Vector3(hero.pos_her.x, hero.pos_her.y, hero.pos_her.z);
+            rukzak[aktiwnie_slot].obeks.transform.position = hero.pos_her;
 
             rukzak[aktiwnie_slot] = null;
         }

@@ -16,7 +16,7 @@ public class snarad : MonoBehaviour
     void Update()
     {
         time += Time.deltaTime;
-        origin = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z);
+        origin = gameObject.transform.position;
 
         // Moves a fifth of the remaining distance each frame, so the speed depends on frame rate.
         gameObject.transform.position = new Vector3(origin.x + ((destination.x - origin.x)/5f), origin.y + ((destination.y - origin.y) / 5f), gameObject.transform.position.z);
